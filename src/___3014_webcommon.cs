@@ -1,9 +1,7 @@
 using System;
-using System.Web.UI;
 using GeneXus;
 using GeneXus.Configuration;
 using GeneXus.Data.NTier;
-using GeneXus.Http;
 using GeneXus.Utils;
 using ADO = GeneXus.Data.NTier.ADO;
 namespace GeneXus.Programs {

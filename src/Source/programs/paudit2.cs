@@ -6,7 +6,6 @@ using GeneXus.Data.NTier;
 using GeneXus.Data.NTier.ADO;
 using GeneXus.Procedure;
 using GeneXus.Utils;
-using GeneXus.Metadata;
 
 namespace GeneXus.Programs {
    public class paudit2 : GXProcedure

@@ -6,7 +6,6 @@ using GeneXus.Data.NTier;
 using GeneXus.Data.NTier.ADO;
 using GeneXus.Utils;
 using GeneXus.Procedure;
-using GeneXus.Metadata;
 
 namespace GeneXus.Programs {
    public class planlicdiasgenerados : GXProcedure
