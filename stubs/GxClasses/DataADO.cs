@@ -82,7 +82,7 @@ namespace GeneXus.Data.ADO
 			this.parDefs = parDefs;
 		}
 
-		public static string Translate( string stmt )
+		private static string Translate( string stmt )
 		{
 			string sql = noLock.Replace( stmt, "" );
 			Match topRows = top.Match( sql );
@@ -91,7 +91,7 @@ namespace GeneXus.Data.ADO
 			return sql.Replace( "SCOPE_IDENTITY()", "last_insert_rowid()" );
 		}
 
-		public static DateTime ToDate( string text )
+		internal static DateTime ToDate( string text )
 		{
 			return DateTime.Parse( text, CultureInfo.InvariantCulture ).Date;
 		}

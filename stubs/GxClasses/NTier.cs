@@ -48,15 +48,9 @@ namespace GeneXus.Data.NTier
 		public ParDef( string name, GXType type, int length, int decimals )
 		{
 			Name = name;
-			Type = type;
-			Length = length;
-			Decimals = decimals;
 		}
 
 		public string Name { get; }
-		public GXType Type { get; }
-		public int Length { get; }
-		public int Decimals { get; }
 		// A nullable parameter takes two values: its is-null flag, then the value.
 		public bool Nullable { get; set; }
 	}

@@ -10,7 +10,6 @@ namespace GeneXus.Data.NTier.ADO
 		// A query, as GeneXus generates it for a For Each.
 		public CursorDef( string name, string stmt, bool currentOf, int errMask, bool hasNested, IDataStoreHelper parent, Object[] parms, int blockSize, int cacheFrequency, bool hold, bool forFirst )
 		{
-			Name = name;
 			Stmt = stmt;
 			Parms = parms;
 		}
@@ -18,12 +17,10 @@ namespace GeneXus.Data.NTier.ADO
 		// A statement: insert, update or delete.
 		public CursorDef( string name, string stmt, int errMask, Object[] parms )
 		{
-			Name = name;
 			Stmt = stmt;
 			Parms = parms;
 		}
 
-		public string Name { get; }
 		public string Stmt { get; }
 		public Object[] Parms { get; }
 	}
