@@ -104,7 +104,7 @@ namespace GeneXus.Programs
 				n151FunFecBaja = P00822_n151FunFecBaja[0];
 				if ( ( AV8FunAL == 0 ) || ( A82FunAL == AV8FunAL ) )
 				{
-					if ( (DateTime.MinValue==A146FunFecIngr) || ( DateTimeUtil.ResetTime( A146FunFecIngr ) <= DateTimeUtil.ResetTime( AV10fecha ) ) )
+					if ( DateTimeUtil.ResetTime( A146FunFecIngr ) <= DateTimeUtil.ResetTime( AV10fecha ) )
 					{
 						if ( ( StringUtil.StrCmp(AV11incluirBajas, "S") == 0 ) || (DateTime.MinValue==A151FunFecBaja) || ( DateTimeUtil.ResetTime( A151FunFecBaja ) >= DateTimeUtil.ResetTime( AV10fecha ) ) )
 						{
