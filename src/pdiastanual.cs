@@ -75,9 +75,9 @@ namespace GeneXus.Programs {
 			AV13Resultado = 0 ;
 			if ( DateTimeUtil.ResetTime(AV8FechaInicio) <= DateTimeUtil.ResetTime(AV9FechaFin) )
 			{
-				if ( DateTimeUtil.Month( AV9FechaFin) != DateTimeUtil.Month( AV8FechaInicio) )
+				if ( ( DateTimeUtil.Month( AV9FechaFin) != DateTimeUtil.Month( AV8FechaInicio) ) || ( DateTimeUtil.Year( AV9FechaFin) != DateTimeUtil.Year( AV8FechaInicio) ) )
 				{
-					AV12Meses = (short)(DateTimeUtil.Month( AV9FechaFin)-DateTimeUtil.Month( AV8FechaInicio)-1);
+					AV12Meses = (short)((DateTimeUtil.Year( AV9FechaFin)-DateTimeUtil.Year( AV8FechaInicio))*12+DateTimeUtil.Month( AV9FechaFin)-DateTimeUtil.Month( AV8FechaInicio)-1);
 					if ( DateTimeUtil.Day( AV8FechaInicio) == 1 )
 					{
 						AV12Meses = (short)(AV12Meses+1);

@@ -735,7 +735,7 @@ namespace GeneXus.Programs {
 			{
 				case 0 :
 					((string[]) buf[0])[0] = rslt.getString(1, 3);
-					((string[]) buf[1])[0] = rslt.getString(2, 1);
+					((string[]) buf[1])[0] = rslt.getString(2, 2);
 					((bool[]) buf[2])[0] = rslt.wasNull();
 					((string[]) buf[3])[0] = rslt.getString(3, 150);
 					((bool[]) buf[4])[0] = rslt.wasNull();

@@ -180,7 +180,7 @@ namespace GeneXus.Programs {
 			}
 			else if ( StringUtil.StrCmp(AV21AtributoActual, "FEC-FIN") == 0 )
 			{
-				if ( ( DateTime.MinValue != AV16PLiFecInicio ) && ( DateTime.MinValue != AV15PLiFecFin ) && ( GeneXus.Utils.DateTimeUtil.ResetTime( AV16PLiFecInicio ) < GeneXus.Utils.DateTimeUtil.ResetTime( AV15PLiFecFin ) ) )
+				if ( ( DateTime.MinValue != AV16PLiFecInicio ) && ( DateTime.MinValue != AV15PLiFecFin ) && ( GeneXus.Utils.DateTimeUtil.ResetTime( AV16PLiFecInicio ) <= GeneXus.Utils.DateTimeUtil.ResetTime( AV15PLiFecFin ) ) )
 				{
 					AV33PLiFecFinAux = AV15PLiFecFin;
 					AV15PLiFecFin = DateTime.MinValue;

@@ -30,6 +30,12 @@ namespace GeneXus.Office
 			return ErrCode;
 		}
 
+		public void Close( )
+		{
+			sheet?.Workbook.Dispose( );
+			sheet = null;
+		}
+
 		// Rows and columns from 1; row or column 0, or outside the sheet, is an empty cell.
 		public ExcelCells get_Cells( int row, int col, int height, int width )
 		{

@@ -51,6 +51,8 @@ namespace Program.Tests
 		{
 			Assert.Equal( 3.73m, new pdiastanual( ).executeUdp( new DateTime( 2025, 3, 16 ), new DateTime( 2025, 5, 10 ), 24 ) );
 			Assert.Equal( 0m, new pdiastanual( ).executeUdp( new DateTime( 2025, 5, 10 ), new DateTime( 2025, 3, 16 ), 24 ) );
+			Assert.Equal( 8m, new pdiastanual( ).executeUdp( new DateTime( 2024, 11, 1 ), new DateTime( 2025, 2, 28 ), 24 ) );
+			Assert.Equal( 23.8m, new pdiastanual( ).executeUdp( new DateTime( 2024, 1, 15 ), new DateTime( 2025, 1, 10 ), 24 ) );
 		}
 	}
 }

@@ -34,6 +34,14 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void ATypeWithSurroundingSpacesIsImported( )
+		{
+			using Db db = new Db( );
+			Assert.Empty( Import( Db.Sheet( Header, Row( 1, " Licencia anual ", new DateTime( 2025, 3, 3 ) ) ) ) );
+			Assert.Equal( new[] { "LA" }, db.Rows( "SELECT TLicId FROM PlanLice" ) );
+		}
+
+		[Fact]
 		public void AMissingColumnStopsTheImport( )
 		{
 			using Db db = new Db( );

@@ -27,6 +27,7 @@ namespace Program.Tests
 		{
 			using Db db = new Db( );
 			Assert.Equal( "8 03/03 Lun 12/03 Mié 13/03 Jue", Dates( "FEC-FIN", 1, "LA", "LA", 0, new DateTime( 2025, 3, 3 ), new DateTime( 2025, 3, 12 ), out _ ) );
+			Assert.Equal( "1 03/03 Lun 03/03 Lun 04/03 Mar", Dates( "FEC-FIN", 1, "LA", "LA", 8, new DateTime( 2025, 3, 3 ), new DateTime( 2025, 3, 3 ), out _ ) );
 		}
 
 		[Fact]

@@ -587,7 +587,7 @@ namespace GeneXus.Programs {
 					cleanup();
 					if (true) return;
 				}
-				AV26TLicDes = AV10Exceldocument.get_Cells(AV24row, AV41colTLicDes, 1, 1).Text;
+				AV26TLicDes = StringUtil.Trim( AV10Exceldocument.get_Cells(AV24row, AV41colTLicDes, 1, 1).Text);
 				/* Execute user subroutine: S131 */
 				S131 ();
 				if ( returnInSub )
@@ -866,6 +866,7 @@ namespace GeneXus.Programs {
 		public override void cleanup( )
 		{
 			context.CommitDataStores( "planlicenciafromxlsx",pr_default);
+			AV10Exceldocument.Close();
 			CloseOpenCursors();
 			if ( IsMain )
 			{
