@@ -5,7 +5,6 @@ using GeneXus.Data;
 using GeneXus.Data.NTier;
 using GeneXus.Procedure;
 using GeneXus.Utils;
-using GeneXus.Programs;
 namespace GeneXus.Programs {
 	public class planlicencia1 : GXProcedure
 	{
@@ -13,9 +12,9 @@ namespace GeneXus.Programs {
 		{
 			context = new GxContext( );
 			DataStoreUtil.LoadDataStores( context);
-			dsTELLAVIO_MASTER = (GeneXus.Data.IGxDataStore)(((GxContext)context).GetDataStore("TELLAVIO_MASTER")) ;
-			dsMaster = (GeneXus.Data.IGxDataStore)(((GxContext)context).GetDataStore("Master")) ;
-			dsDefault = (GeneXus.Data.IGxDataStore)(((GxContext)context).GetDataStore("Default")) ;
+			dsTELLAVIO_MASTER = context.GetDataStore("TELLAVIO_MASTER") ;
+			dsMaster = context.GetDataStore("Master") ;
+			dsDefault = context.GetDataStore("Default") ;
 			IsMain = true;
 			context.SetDefaultTheme("FennovanCarmine");
 		}
@@ -24,9 +23,9 @@ namespace GeneXus.Programs {
 		{
 			this.context = context;
 			IsMain = false;
-			dsTELLAVIO_MASTER = (GeneXus.Data.IGxDataStore)(((GxContext)context).GetDataStore("TELLAVIO_MASTER")) ;
-			dsMaster = (GeneXus.Data.IGxDataStore)(((GxContext)context).GetDataStore("Master")) ;
-			dsDefault = (GeneXus.Data.IGxDataStore)(((GxContext)context).GetDataStore("Default")) ;
+			dsTELLAVIO_MASTER = context.GetDataStore("TELLAVIO_MASTER") ;
+			dsMaster = context.GetDataStore("Master") ;
+			dsDefault = context.GetDataStore("Default") ;
 		}
 
 		public void execute( string aP0_AtributoActual ,

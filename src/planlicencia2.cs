@@ -12,7 +12,10 @@ namespace GeneXus.Programs {
 		public planlicencia2( )
 		{
 			context = new GeneXus.Application.GxContext( );
-			GeneXus.Data.NTier.DataStoreUtil.LoadDataStores(context);dsTELLAVIO_MASTER = context.GetDataStore("TELLAVIO_MASTER");dsMaster = context.GetDataStore("Master");dsDefault = context.GetDataStore("Default");
+			GeneXus.Data.NTier.DataStoreUtil.LoadDataStores(context);
+			dsTELLAVIO_MASTER = context.GetDataStore("TELLAVIO_MASTER");
+			dsMaster = context.GetDataStore("Master");
+			dsDefault = context.GetDataStore("Default");
 			IsMain = true;
 			context.SetDefaultTheme("FennovanCarmine");
 		}
@@ -21,7 +24,9 @@ namespace GeneXus.Programs {
 		{
 			this.context = context;	
 			IsMain = false;
-			dsTELLAVIO_MASTER = context.GetDataStore("TELLAVIO_MASTER");dsMaster = context.GetDataStore("Master");dsDefault = context.GetDataStore("Default");
+			dsTELLAVIO_MASTER = context.GetDataStore("TELLAVIO_MASTER");
+			dsMaster = context.GetDataStore("Master");
+			dsDefault = context.GetDataStore("Default");
 		}
 
 		public void execute( int aP0_FunId ,

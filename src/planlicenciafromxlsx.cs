@@ -1,5 +1,4 @@
 using System;
-using System.Drawing.Printing;
 using System.Threading;
 using GeneXus.Application;
 using GeneXus.Data;
@@ -7,7 +6,6 @@ using GeneXus.Data.NTier;
 using GeneXus.Procedure;
 using GeneXus.Office;
 using GeneXus.Utils;
-using System.Web;
 
 namespace GeneXus.Programs {
 	public class planlicenciafromxlsx : GXProcedure {
