@@ -39,7 +39,7 @@ namespace GeneXus.Programs {
 			objget_sdtglobal.AV8sdtglobal = new SdtsdtGlobal(context) ;
 			objget_sdtglobal.context.SetSubmitInitialConfig(context);
 			objget_sdtglobal.initialize();
-			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),(Object)(objget_sdtglobal));
+			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objget_sdtglobal);
 			aP0_sdtglobal=this.AV8sdtglobal;
 		}
 

@@ -107,7 +107,7 @@ namespace GeneXus.Programs {
          while ( AV10i <= AV9nLin )
          {
             AV8AudDescripcion = LVCharUtil.GetLineWrap( AV11Linea, AV10i, 200);
-            A75AudCorrela = (long)(AV12AudCorrelativo+1);
+            A75AudCorrela = AV12AudCorrelativo+1;
             A76AudLinea = AV10i;
             A77AudFecha = AV15Fecha;
             n77AudFecha = false;

@@ -161,7 +161,7 @@ namespace GeneXus.Programs {
 			objpcalclicencia.AV29error = 0 ;
 			objpcalclicencia.context.SetSubmitInitialConfig(context);
 			objpcalclicencia.initialize();
-			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),(Object)(objpcalclicencia));
+			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objpcalclicencia);
 			aP11_GozAntGen=this.AV19GozAntGen;
 			aP12_GozAntGoz=this.AV20GozAntGoz;
 			aP13_GozAntNog=this.AV21GozAntNog;
@@ -193,18 +193,18 @@ namespace GeneXus.Programs {
 			AV29error = 0;
 			AV30anio = (short)(DateTimeUtil.Year( AV15FecCalculo));
 			/* Período anterior: año anterior al del cálculo, desde el reconocimiento y hasta la baja */
-			AV31DesdeAnt = context.localUtil.YMDToD( (int)(AV30anio-1), 1, 1);
+			AV31DesdeAnt = context.localUtil.YMDToD( AV30anio-1, 1, 1);
 			if ( DateTimeUtil.ResetTime(AV12FunFecRecono) > DateTimeUtil.ResetTime(AV31DesdeAnt) )
 			{
 				AV31DesdeAnt = AV12FunFecRecono;
 			}
-			AV32HastaAnt = context.localUtil.YMDToD( (int)(AV30anio-1), 12, 31);
+			AV32HastaAnt = context.localUtil.YMDToD( AV30anio-1, 12, 31);
 			if ( ! (DateTime.MinValue==AV13FunFecBaja) && ( DateTimeUtil.ResetTime(AV13FunFecBaja) < DateTimeUtil.ResetTime(AV32HastaAnt) ) )
 			{
 				AV32HastaAnt = AV13FunFecBaja;
 			}
 			/* Período corriente: año del cálculo, hasta la fecha de cierre o la de cálculo */
-			AV33DesdeCor = context.localUtil.YMDToD( (int)(AV30anio), 1, 1);
+			AV33DesdeCor = context.localUtil.YMDToD( AV30anio, 1, 1);
 			if ( DateTimeUtil.ResetTime(AV12FunFecRecono) > DateTimeUtil.ResetTime(AV33DesdeCor) )
 			{
 				AV33DesdeCor = AV12FunFecRecono;
@@ -230,8 +230,8 @@ namespace GeneXus.Programs {
 			new pdiastanual(context ).execute(  AV31DesdeAnt,  AV32HastaAnt,  AV10FunDiasTra, out  AV27DiasTraAnt) ;
 			AV28DiasTraCor = 0;
 			new pdiastanual(context ).execute(  AV33DesdeCor,  AV34HastaCor,  AV10FunDiasTra, out  AV28DiasTraCor) ;
-			AV19GozAntGen = (decimal)(AV27DiasTraAnt+AV16DiasAdicionales);
-			AV22LiqAntGen = (decimal)(AV27DiasTraAnt+AV16DiasAdicionales);
+			AV19GozAntGen = AV27DiasTraAnt+AV16DiasAdicionales;
+			AV22LiqAntGen = AV27DiasTraAnt+AV16DiasAdicionales;
 			AV25GozCorGen = AV28DiasTraCor;
 			AV26LiqCorGen = AV28DiasTraCor;
 			/* Días gozados de licencia anual en el año, salvo las suspendidas */
@@ -241,7 +241,7 @@ namespace GeneXus.Programs {
 			c1301PLiDias = P007Y2_A1301PLiDias[0];
 			n1301PLiDias = P007Y2_n1301PLiDias[0];
 			pr_default.close(0);
-			AV20GozAntGoz = (decimal)(AV20GozAntGoz+c1301PLiDias);
+			AV20GozAntGoz = AV20GozAntGoz+c1301PLiDias;
 			/* Días liquidados de licencia anual en el año */
 			AV23LiqAntLiq = 0;
 			/* Using cursor P007Y3 */
@@ -249,9 +249,9 @@ namespace GeneXus.Programs {
 			c1301PLiDias = P007Y3_A1301PLiDias[0];
 			n1301PLiDias = P007Y3_n1301PLiDias[0];
 			pr_default.close(1);
-			AV23LiqAntLiq = (decimal)(AV23LiqAntLiq+c1301PLiDias);
-			AV21GozAntNog = (decimal)(AV19GozAntGen-AV20GozAntGoz);
-			AV24LiqAntNol = (decimal)(AV22LiqAntGen-AV23LiqAntLiq);
+			AV23LiqAntLiq = AV23LiqAntLiq+c1301PLiDias;
+			AV21GozAntNog = AV19GozAntGen-AV20GozAntGoz;
+			AV24LiqAntNol = AV22LiqAntGen-AV23LiqAntLiq;
 			cleanup();
 		}
 

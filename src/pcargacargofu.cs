@@ -70,7 +70,7 @@ namespace GeneXus.Programs
 			objpcargacargofu.context.SetSubmitInitialConfig(context);
 			objpcargacargofu.initialize();
 			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new
-			            System.Threading.WaitCallback(executePrivateCatch)),(Object)(objpcargacargofu));
+			            System.Threading.WaitCallback(executePrivateCatch)),objpcargacargofu);
 			aP4_SDTCargoFuncionario=this.AV12SDTCargoFuncionario;
 		}
 

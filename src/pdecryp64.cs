@@ -43,7 +43,7 @@ namespace GeneXus.Programs {
 			objpdecryp64.AV8Texto = "" ;
 			objpdecryp64.context.SetSubmitInitialConfig(context);
 			objpdecryp64.initialize();
-			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),(Object)(objpdecryp64));
+			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objpdecryp64);
 			aP1_Texto=this.AV8Texto;
 		}
 

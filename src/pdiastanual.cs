@@ -53,7 +53,7 @@ namespace GeneXus.Programs {
 			objpdiastanual.AV13Resultado = 0 ;
 			objpdiastanual.context.SetSubmitInitialConfig(context);
 			objpdiastanual.initialize();
-			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),(Object)(objpdiastanual));
+			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objpdiastanual);
 			aP3_Resultado=this.AV13Resultado;
 		}
 
@@ -109,9 +109,9 @@ namespace GeneXus.Programs {
 						AV11Dias = (short)(DateTimeUtil.Day( AV9FechaFin)-DateTimeUtil.Day( AV8FechaInicio)+1);
 					}
 				}
-				AV13Resultado = (decimal)((decimal)(AV10FunDiasTrabajoAnual*AV12Meses)/ (decimal)((decimal)12)+(decimal)((decimal)(AV10FunDiasTrabajoAnual*AV11Dias)/ (decimal)((decimal)30))/ (decimal)((decimal)12));
+				AV13Resultado = (decimal)(AV10FunDiasTrabajoAnual*AV12Meses)/ 12+(decimal)(AV10FunDiasTrabajoAnual*AV11Dias)/ 30/ 12;
 				GXt_decimal1 = AV13Resultado;
-				GXt_decimal2 = (decimal)(0.01m);
+				GXt_decimal2 = 0.01m;
 				GXt_int3 = 9;
 				new predond(context ).execute( ref  AV13Resultado, ref  GXt_decimal2, ref  GXt_int3, ref  GXt_decimal1) ;
 				AV13Resultado = GXt_decimal1;

@@ -43,7 +43,7 @@ namespace GeneXus.Programs {
 			objpencryp64.AV9textoEnc = "" ;
 			objpencryp64.context.SetSubmitInitialConfig(context);
 			objpencryp64.initialize();
-			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),(Object)(objpencryp64));
+			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objpencryp64);
 			aP1_textoEnc=this.AV9textoEnc;
 		}
 

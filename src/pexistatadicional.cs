@@ -60,7 +60,7 @@ namespace GeneXus.Programs
 			objpexistatadicional.context.SetSubmitInitialConfig(context);
 			objpexistatadicional.initialize();
 			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new
-			            System.Threading.WaitCallback(executePrivateCatch)),(Object)(objpexistatadicional));
+			            System.Threading.WaitCallback(executePrivateCatch)),objpexistatadicional);
 			aP2_FunAId=this.AV10FunAId;
 		}
 

@@ -62,7 +62,7 @@ namespace GeneXus.Programs
 			objpfunatrvalores.context.SetSubmitInitialConfig(context);
 			objpfunatrvalores.initialize();
 			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new
-			            System.Threading.WaitCallback(executePrivateCatch)),(Object)(objpfunatrvalores));
+			            System.Threading.WaitCallback(executePrivateCatch)),objpfunatrvalores);
 			aP0_FunId=this.A81FunId;
 			aP1_FunAId=this.A1420FunAId;
 			aP2_FunAValor=this.AV8FunAValor;

@@ -43,7 +43,7 @@ namespace GeneXus.Programs {
 			objpisdate.AV9resultado = "" ;
 			objpisdate.context.SetSubmitInitialConfig(context);
 			objpisdate.initialize();
-			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),(Object)(objpisdate));
+			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objpisdate);
 			aP1_resultado=this.AV9resultado;
 		}
 

@@ -43,7 +43,7 @@ namespace GeneXus.Programs {
 			objpisnumeric.AV9resultado = "" ;
 			objpisnumeric.context.SetSubmitInitialConfig(context);
 			objpisnumeric.initialize();
-			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),(Object)(objpisnumeric));
+			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objpisnumeric);
 			aP1_resultado=this.AV9resultado;
 		}
 
@@ -74,12 +74,12 @@ namespace GeneXus.Programs {
 				AV16caracter = StringUtil.Substring( AV10texto, AV12i, 1);
 				if ( ( String.CompareOrdinal(AV16caracter, "0") >= 0 ) && ( String.CompareOrdinal(AV16caracter, "9") <= 0 ) )
 				{
-					AV13digitos = (int)(AV13digitos+1);
+					AV13digitos = AV13digitos+1;
 				}
 				else if ( StringUtil.StrCmp(AV16caracter, ".") == 0 )
 				{
 					/* Un solo punto decimal */
-					AV14puntos = (int)(AV14puntos+1);
+					AV14puntos = AV14puntos+1;
 					if ( AV14puntos > 1 )
 					{
 						AV15valido = false;
@@ -97,7 +97,7 @@ namespace GeneXus.Programs {
 				{
 					AV15valido = false;
 				}
-				AV12i = (int)(AV12i+1);
+				AV12i = AV12i+1;
 			}
 			if ( AV15valido && ( AV13digitos > 0 ) )
 			{

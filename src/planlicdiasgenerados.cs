@@ -183,10 +183,10 @@ namespace GeneXus.Programs {
                   break;
                }
                pr_default.close(1);
-               AV18FecCalculo = context.localUtil.YMDToD( (int)(AV20anio), 1, 1);
+               AV18FecCalculo = context.localUtil.YMDToD( AV20anio, 1, 1);
                GXt_int6 = 0;
-               new pcalclicencia(context ).execute(  AV9FunID,  AV8DiLId,  AV23FunDiasTra,  AV24FunHrsDiar,  AV19FunFecRecono,  AV11FunFecBaja,  AV41FunMenJor,  AV18FecCalculo,  (decimal)(0.0m),  AV25ModoLiq,  AV38fechaCierre, out  AV26GozAntGen, out  AV27GozAntGoz, out  AV28GozAntNog, out  AV30LiqAntGen, out  AV31LiqAntLiq, out  AV32LiqAntNol, out  AV29GozCorGen, out  AV33LiqCorGen, out  AV39DiasTraAnt, out  AV40DiasTraCor, out  GXt_int6) ;
-               GXt_decimal7 = (decimal)(AV13totalDias);
+               new pcalclicencia(context ).execute(  AV9FunID,  AV8DiLId,  AV23FunDiasTra,  AV24FunHrsDiar,  AV19FunFecRecono,  AV11FunFecBaja,  AV41FunMenJor,  AV18FecCalculo,  0.0m,  AV25ModoLiq,  AV38fechaCierre, out  AV26GozAntGen, out  AV27GozAntGoz, out  AV28GozAntNog, out  AV30LiqAntGen, out  AV31LiqAntLiq, out  AV32LiqAntNol, out  AV29GozCorGen, out  AV33LiqCorGen, out  AV39DiasTraAnt, out  AV40DiasTraCor, out  GXt_int6) ;
+               GXt_decimal7 = AV13totalDias;
                GXt_decimal8 = 1.00m;
                new predond(context ).execute( ref  AV30LiqAntGen, ref  GXt_decimal8, ref  AV36RedondeoModo, ref  GXt_decimal7) ;
                AV13totalDias = (short)(GXt_decimal7);

@@ -72,7 +72,7 @@ namespace GeneXus.Programs {
 			objplanlicdiastomados.AV13diasTomados = 0 ;
 			objplanlicdiastomados.context.SetSubmitInitialConfig(context);
 			objplanlicdiastomados.initialize();
-			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),(Object)(objplanlicdiastomados));
+			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objplanlicdiastomados);
 			aP4_anio=this.AV12anio;
 			aP5_diasTomados=this.AV13diasTomados;
 		}

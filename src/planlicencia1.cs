@@ -186,7 +186,7 @@ namespace GeneXus.Programs {
 					AV14PLiDias = 0;
 					while ( GeneXus.Utils.DateTimeUtil.ResetTime( AV15PLiFecFin ) < GeneXus.Utils.DateTimeUtil.ResetTime( AV33PLiFecFinAux ) )
 					{
-						AV14PLiDias = (int)(AV14PLiDias+1);
+						AV14PLiDias = AV14PLiDias+1;
 						S111 ();
 						if (returnInSub) {
 							cleanup();
@@ -231,7 +231,7 @@ namespace GeneXus.Programs {
 							AV14PLiDias = 0;
 							while ( GeneXus.Utils.DateTimeUtil.ResetTime( AV17PLiFecReintegro ) < GeneXus.Utils.DateTimeUtil.ResetTime( AV34PLiFecReintegroAux ) )
 							{
-								AV14PLiDias = (int)(AV14PLiDias+1);
+								AV14PLiDias = AV14PLiDias+1;
 								S111 ();
 								if (returnInSub) {
 									cleanup();
@@ -266,7 +266,7 @@ namespace GeneXus.Programs {
 									AV14PLiDias = 0;
 									while ( GeneXus.Utils.DateTimeUtil.ResetTime( AV15PLiFecFin ) < GeneXus.Utils.DateTimeUtil.ResetTime( AV33PLiFecFinAux ) )
 									{
-										AV14PLiDias = (int)(AV14PLiDias+1);
+										AV14PLiDias = AV14PLiDias+1;
 										S111 ();
 										if (returnInSub) {
 											cleanup();
@@ -364,7 +364,7 @@ namespace GeneXus.Programs {
 				AV32flagReintegro = false;
 				S121 ();
 				if (returnInSub) return;
-				AV15PLiFecFin = GeneXus.Utils.DateTimeUtil.DAdd( AV30FechaHasta, (int)(AV22CantFeriados));
+				AV15PLiFecFin = GeneXus.Utils.DateTimeUtil.DAdd( AV30FechaHasta, AV22CantFeriados);
 			}
 			else if ( StringUtil.StrCmp(AV18TLicFecFin, "DC") == 0 )
 			{
@@ -384,7 +384,7 @@ namespace GeneXus.Programs {
 				AV32flagReintegro = false;
 				S121 ();
 				if (returnInSub) return;
-				AV17PLiFecReintegro = GeneXus.Utils.DateTimeUtil.DAdd( AV30FechaHasta, (int)(AV22CantFeriados));
+				AV17PLiFecReintegro = GeneXus.Utils.DateTimeUtil.DAdd( AV30FechaHasta, AV22CantFeriados);
 			}
 			else
 			{
@@ -393,7 +393,7 @@ namespace GeneXus.Programs {
 				AV32flagReintegro = true;
 				S121 ();
 				if (returnInSub) return;
-				AV17PLiFecReintegro = GeneXus.Utils.DateTimeUtil.DAdd( AV30FechaHasta, (int)(AV22CantFeriados));
+				AV17PLiFecReintegro = GeneXus.Utils.DateTimeUtil.DAdd( AV30FechaHasta, AV22CantFeriados);
 				AV41EsFeriadoDescanso = true;
 				AV42FechaReintegroAux = AV17PLiFecReintegro;
 				while ( AV41EsFeriadoDescanso )
@@ -552,12 +552,12 @@ namespace GeneXus.Programs {
 			AV24DiaFecInicio = "";
 			AV23DiaFecFin = "";
 			AV25DiaFecReintegro = "";
-			AV33PLiFecFinAux = (DateTime)(DateTime.MinValue);
-			AV34PLiFecReintegroAux = (DateTime)(DateTime.MinValue);
-			AV29FechaDesde = (DateTime)(DateTime.MinValue);
-			AV30FechaHasta = (DateTime)(DateTime.MinValue);
+			AV33PLiFecFinAux = DateTime.MinValue;
+			AV34PLiFecReintegroAux = DateTime.MinValue;
+			AV29FechaDesde = DateTime.MinValue;
+			AV30FechaHasta = DateTime.MinValue;
 			AV8CalFerDsc = "";
-			AV42FechaReintegroAux = (DateTime)(DateTime.MinValue);
+			AV42FechaReintegroAux = DateTime.MinValue;
 			scmdbuf = "";
 			AV9CalFerId = "";
 			P00782_A100CalFerId = new string[] {""} ;
@@ -565,8 +565,8 @@ namespace GeneXus.Programs {
 			P00782_A103CalFerFch = new DateTime[] {DateTime.MinValue} ;
 			A100CalFerId = "";
 			A103CalFerFch = DateTime.MinValue;
-			AV28fechaAux = (DateTime)(DateTime.MinValue);
-			AV31FechaHastaAux = (DateTime)(DateTime.MinValue);
+			AV28fechaAux = DateTime.MinValue;
+			AV31FechaHastaAux = DateTime.MinValue;
 			P00783_A1405CalFerDiaL = new bool[] {false} ;
 			P00783_A100CalFerId = new string[] {""} ;
 			P00783_n100CalFerId = new bool[] {false} ;

@@ -104,7 +104,7 @@ namespace GeneXus.Programs {
 			objplanlicencia2.AV19msgError = "" ;
 			objplanlicencia2.context.SetSubmitInitialConfig(context);
 			objplanlicencia2.initialize();
-			System.Threading.ThreadPool.QueueUserWorkItem(GXProcedure.PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )),(Object)(objplanlicencia2));
+			System.Threading.ThreadPool.QueueUserWorkItem(GXProcedure.PropagateCulture(new System.Threading.WaitCallback( executePrivateCatch )),objplanlicencia2);
 			aP11_msgError=this.AV19msgError;
 		}
 
@@ -209,7 +209,7 @@ namespace GeneXus.Programs {
 						{
 							AV31FunHrsDiar = A155FunHrsDiar;
 						}
-						AV18FecCalculo = context.localUtil.YMDToD( (int)(AV15anio), 1, 1);
+						AV18FecCalculo = context.localUtil.YMDToD( AV15anio, 1, 1);
 						GXt_int6 = 0;
 						new pcalclicencia(context ).execute(  A81FunId,  A149DiLId,  AV30FunDiasTra,  AV31FunHrsDiar,  A147FunFecReco,  A151FunFecBaja,  A122FunMenJor,  AV18FecCalculo,  0.00m,  1,  AV51fechaCierre, out  AV32GozAntGen, out  AV33GozAntGoz, out  AV34GozAntNog, out  AV36LiqAntGen, out  AV37LiqAntLiq, out  AV38LiqAntNol, out  AV35GozCorGen, out  AV39LiqCorGen, out  AV45DiasTraAnt, out  AV46DiasTraCor, out  GXt_int6) ;
 						GXt_decimal7 = AV16DiasAnt;
@@ -222,7 +222,7 @@ namespace GeneXus.Programs {
 				}
 				else
 				{
-					AV16DiasAnt = (decimal)(AV43PLiCantDiasModificado);
+					AV16DiasAnt = AV43PLiCantDiasModificado;
 				}
 				AV14TotPLiDias = 0;
 				/* Using cursor P00794 */
@@ -230,11 +230,11 @@ namespace GeneXus.Programs {
 				c1301PLiDias = P00794_A1301PLiDias[0] ;
 				n1301PLiDias = P00794_n1301PLiDias[0] ;
 				pr_default.close(2);
-				AV14TotPLiDias = (int)(AV14TotPLiDias+c1301PLiDias);
-				AV14TotPLiDias = (int)(AV14TotPLiDias+AV11PLiDias);
+				AV14TotPLiDias = AV14TotPLiDias+c1301PLiDias;
+				AV14TotPLiDias = AV14TotPLiDias+AV11PLiDias;
 				if ( Convert.ToDecimal(AV14TotPLiDias) > AV16DiasAnt )
 				{
-					AV19msgError = "Al funcionario le corresponden " + StringUtil.Trim( StringUtil.Str( AV16DiasAnt, 10, 0)) + " y se intenta asignar " + StringUtil.Str( (decimal)(AV14TotPLiDias), 6, 0) + " días.";
+					AV19msgError = "Al funcionario le corresponden " + StringUtil.Trim( StringUtil.Str( AV16DiasAnt, 10, 0)) + " y se intenta asignar " + StringUtil.Str( AV14TotPLiDias, 6, 0) + " días.";
 					cleanup();
 					return  ;
 				}
@@ -249,16 +249,16 @@ namespace GeneXus.Programs {
 					c1301PLiDias = P00795_A1301PLiDias[0] ;
 					n1301PLiDias = P00795_n1301PLiDias[0] ;
 					pr_default.close(3);
-					AV14TotPLiDias = (int)(AV14TotPLiDias+c1301PLiDias);
+					AV14TotPLiDias = AV14TotPLiDias+c1301PLiDias;
 					if ( ( AV43PLiCantDiasModificado == 0 ) && ( AV14TotPLiDias > AV12TLicCantMaxima ) )
 					{
-						AV19msgError = "El total de días es " + StringUtil.Str( (decimal)(AV12TLicCantMaxima), 3, 0) + " y se intenta asignar " + StringUtil.Str( (decimal)(AV14TotPLiDias), 6, 0) + " días.";
+						AV19msgError = "El total de días es " + StringUtil.Str( AV12TLicCantMaxima, 3, 0) + " y se intenta asignar " + StringUtil.Str( AV14TotPLiDias, 6, 0) + " días.";
 						cleanup();
 						return  ;
 					}
 					if ( ( AV43PLiCantDiasModificado != 0 ) && ( AV14TotPLiDias > AV43PLiCantDiasModificado ) )
 					{
-						AV19msgError = "El total de días modificado es " + StringUtil.Str( (decimal)(AV43PLiCantDiasModificado), 4, 0) + " y se intenta asignar " + StringUtil.Str( (decimal)(AV14TotPLiDias), 6, 0) + " días.";
+						AV19msgError = "El total de días modificado es " + StringUtil.Str( AV43PLiCantDiasModificado, 4, 0) + " y se intenta asignar " + StringUtil.Str( AV14TotPLiDias, 6, 0) + " días.";
 						cleanup();
 						return  ;
 					}
@@ -340,7 +340,7 @@ namespace GeneXus.Programs {
 					{
 						if ( ! ( AV26cont < AV50CantFraccionamiento ) )
 						{
-							AV19msgError = "La licencia no se puede fraccionar en más de " + StringUtil.Trim( StringUtil.Str( (decimal)(AV50CantFraccionamiento), 4, 0));
+							AV19msgError = "La licencia no se puede fraccionar en más de " + StringUtil.Trim( StringUtil.Str( AV50CantFraccionamiento, 4, 0));
 							if ( AV50CantFraccionamiento == 1 )
 							{
 								AV19msgError = AV19msgError + " parte";

@@ -70,7 +70,7 @@ namespace GeneXus.Programs
 			objplanlicencia3.context.SetSubmitInitialConfig(context);
 			objplanlicencia3.initialize();
 			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new
-			            System.Threading.WaitCallback(executePrivateCatch)),(Object)(objplanlicencia3));
+			            System.Threading.WaitCallback(executePrivateCatch)),objplanlicencia3);
 			aP4_msgError=this.AV12msgError;
 		}
 

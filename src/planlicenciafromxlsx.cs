@@ -149,7 +149,7 @@ namespace GeneXus.Programs {
 				{
 					AV50colPLiObsSuper = AV8col;
 				}
-				AV8col = (int)(AV8col+1);
+				AV8col = AV8col+1;
 				AV33auxCar = AV10Exceldocument.get_Cells(AV24row, AV8col, 1, 1).Text;
 				AV33auxCar = StringUtil.Lower( StringUtil.Trim( AV33auxCar));
 			}
@@ -543,7 +543,7 @@ namespace GeneXus.Programs {
 						if (true) return;
 					}
 				}
-				AV24row = (int)(AV24row+1);
+				AV24row = AV24row+1;
 				AV33auxCar = AV10Exceldocument.get_Cells(AV24row, AV34colFunId, 1, 1).Text;
 				AV14FunId = (int)(NumberUtil.Val( AV33auxCar, "."));
 			}
@@ -568,7 +568,7 @@ namespace GeneXus.Programs {
 				pr_default.execute(0, new Object[] {AV28TLicId, AV14FunId, AV31anio});
 				pr_default.close(0);
 				dsDefault.SmartCacheProvider.SetUpdated("PlanLice");
-				AV24row = (int)(AV24row+1);
+				AV24row = AV24row+1;
 				AV33auxCar = AV10Exceldocument.get_Cells(AV24row, AV34colFunId, 1, 1).Text;
 				AV14FunId = (int)(NumberUtil.Val( AV33auxCar, "."));
 			}
@@ -737,7 +737,7 @@ namespace GeneXus.Programs {
 						/* End Insert */
 					}
 				}
-				AV24row = (int)(AV24row+1);
+				AV24row = AV24row+1;
 				AV33auxCar = AV10Exceldocument.get_Cells(AV24row, AV34colFunId, 1, 1).Text;
 				AV14FunId = (int)(NumberUtil.Val( AV33auxCar, "."));
 				if ( StringUtil.StrCmp(AV15mal, "S") == 0 )
@@ -751,7 +751,7 @@ namespace GeneXus.Programs {
 			}
 			else
 			{
-				AV47AudDescripcion = "Importación de Plan de licencias del año " + StringUtil.Str( (decimal)(AV31anio), 4, 0);
+				AV47AudDescripcion = "Importación de Plan de licencias del año " + StringUtil.Str( AV31anio, 4, 0);
 				GXt_int1 = 7;
 				GXt_int2 = 0;
 				new paudit2(context ).execute( ref  GXt_int1, ref  GXt_int2, ref  AV47AudDescripcion) ;
@@ -772,7 +772,7 @@ namespace GeneXus.Programs {
 				n118FunActEgr = P007F4_n118FunActEgr[0];
 				if ( ( StringUtil.StrCmp(A118FunActEgr, "A") != 0 ) && ( StringUtil.StrCmp(A118FunActEgr, "E") != 0 ) && ( StringUtil.StrCmp(A118FunActEgr, "G") != 0 ) )
 				{
-					AV9Description = "Funcionario " + StringUtil.Trim( StringUtil.Str( (decimal)(AV14FunId), 9, 0)) + " no está activo, ni egresado, ni es eventual";
+					AV9Description = "Funcionario " + StringUtil.Trim( StringUtil.Str( AV14FunId, 9, 0)) + " no está activo, ni egresado, ni es eventual";
 					/* Execute user subroutine: S124 */
 					S124 ();
 					if ( returnInSub )
@@ -785,10 +785,10 @@ namespace GeneXus.Programs {
 				break;
 			}
 			pr_default.close(2);
-			new pcargacargofu(context ).execute(  AV14FunId,  0,  context.localUtil.YMDToD( (int)(AV31anio), 12, 31),  "S", out  AV53SDTCargoFuncionario) ;
+			new pcargacargofu(context ).execute(  AV14FunId,  0,  context.localUtil.YMDToD( AV31anio, 12, 31),  "S", out  AV53SDTCargoFuncionario) ;
 			if ( AV53SDTCargoFuncionario.gxTpr_Funal == 0 )
 			{
-				AV9Description = "Funcionario " + StringUtil.Trim( StringUtil.Str( (decimal)(AV14FunId), 9, 0)) + " no existe o no tiene cargo en " + StringUtil.Str( (decimal)(AV31anio), 4, 0);
+				AV9Description = "Funcionario " + StringUtil.Trim( StringUtil.Str( AV14FunId, 9, 0)) + " no existe o no tiene cargo en " + StringUtil.Str( AV31anio, 4, 0);
 				/* Execute user subroutine: S124 */
 				S124 ();
 				if (returnInSub) return;
@@ -797,7 +797,7 @@ namespace GeneXus.Programs {
 			{
 				if ( ! (DateTime.MinValue==AV53SDTCargoFuncionario.gxTpr_Funfecbaja) && ( DateTimeUtil.Year( AV53SDTCargoFuncionario.gxTpr_Funfecbaja) < AV31anio ) )
 				{
-					AV9Description = "Funcionario '" + StringUtil.Trim( StringUtil.Str( (decimal)(AV14FunId), 9, 0)) + "' tiene fecha de baja anterior al año que se intenta importar";
+					AV9Description = "Funcionario '" + StringUtil.Trim( StringUtil.Str( AV14FunId, 9, 0)) + "' tiene fecha de baja anterior al año que se intenta importar";
 					/* Execute user subroutine: S124 */
 					S124 ();
 					if (returnInSub) return;
@@ -856,7 +856,7 @@ namespace GeneXus.Programs {
 			AV45message.gxTpr_Description = AV9Description;
 			if ( AV24row > 0 )
 			{
-				AV45message.gxTpr_Description = AV45message.gxTpr_Description + " (línea " + StringUtil.Trim( StringUtil.Str( (decimal)(AV24row), 6, 0)) + ")";
+				AV45message.gxTpr_Description = AV45message.gxTpr_Description + " (línea " + StringUtil.Trim( StringUtil.Str( AV24row, 6, 0)) + ")";
 			}
 			AV16messages.Add(AV45message, 0);
 		}

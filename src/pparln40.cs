@@ -68,7 +68,7 @@ namespace GeneXus.Programs
 			objpparln40.context.SetSubmitInitialConfig(context);
 			objpparln40.initialize();
 			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new
-			            System.Threading.WaitCallback(executePrivateCatch)),(Object)(objpparln40));
+			            System.Threading.WaitCallback(executePrivateCatch)),objpparln40);
 			aP0_ParTabla=this.A309ParTabla;
 			aP1_ParParamet=this.A310ParParamet;
 			aP2_ParIndice=this.A311ParIndice;

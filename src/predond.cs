@@ -56,7 +56,7 @@ namespace GeneXus.Programs {
 			objpredond.AV11resultado = aP3_resultado;
 			objpredond.context.SetSubmitInitialConfig(context);
 			objpredond.initialize();
-			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),(Object)(objpredond));
+			System.Threading.ThreadPool.QueueUserWorkItem(PropagateCulture(new System.Threading.WaitCallback(executePrivateCatch)),objpredond);
 			aP0_valor=this.AV8valor;
 			aP1_precision=this.AV9precision;
 			aP2_modo=this.AV10modo;
@@ -78,23 +78,23 @@ namespace GeneXus.Programs {
 
 		void executePrivate( )
 		{
-			AV12cociente = (decimal)(AV8valor/ (decimal)(AV9precision));
+			AV12cociente = AV8valor/ AV9precision;
 			if ( AV10modo == 1 )
 			{
 				/* Modo 1: hacia abajo */
-				AV12cociente = (decimal)(Math.Floor(AV12cociente));
+				AV12cociente = Math.Floor(AV12cociente);
 			}
 			else if ( AV10modo == 2 )
 			{
 				/* Modo 2: hacia arriba */
-				AV12cociente = (decimal)(Math.Ceiling(AV12cociente));
+				AV12cociente = Math.Ceiling(AV12cociente);
 			}
 			else
 			{
 				/* Otro modo (9): al más cercano, la mitad lejos del cero */
-				AV12cociente = (decimal)(Math.Round(AV12cociente, MidpointRounding.AwayFromZero));
+				AV12cociente = Math.Round(AV12cociente, MidpointRounding.AwayFromZero);
 			}
-			AV11resultado = (decimal)(AV12cociente*AV9precision);
+			AV11resultado = AV12cociente*AV9precision;
 			cleanup();
 		}
 
